@@ -13,7 +13,6 @@ namespace UnityEngine
         internal static readonly List<GameObject> pendingDestroys = new List<GameObject>();
         internal static readonly List<Invocation> invokes = new List<Invocation>();
         internal static float time;
-        static readonly HashSet<MonoBehaviour> awoken = new HashSet<MonoBehaviour>();
         static readonly HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
         static Touch? pendingTouch;
 
@@ -26,19 +25,18 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Runs one frame in Unity's order: Awake, Start, FixedUpdate while time runs, Update, the due Invokes, then the Destroys.
+        /// Runs one frame in Unity's order: Awake and Start for what is newly active, FixedUpdate while time runs, Update, the due Invokes, then the Destroys.
         /// </summary>
         public static void Step()
         {
             Input.touch = pendingTouch;
             pendingTouch = null;
-            foreach (MonoBehaviour behaviour in Live().Where(awoken.Add))
+            List<MonoBehaviour> fresh;
+            while ((fresh = Live().Where(b => !started.Contains(b)).ToList()).Count > 0)
             {
-                Send(behaviour, "Awake");
-            }
-            foreach (MonoBehaviour behaviour in Live().Where(started.Add))
-            {
-                Send(behaviour, "Start");
+                fresh.ForEach(b => Send(b, "Awake"));
+                started.UnionWith(fresh);
+                fresh.ForEach(b => Send(b, "Start"));
             }
             foreach (string message in Time.timeScale > 0f ? new[] { "FixedUpdate", "Update" } : new[] { "Update" })
             {
@@ -98,7 +96,6 @@ namespace UnityEngine
             objects.Clear();
             pendingDestroys.Clear();
             invokes.Clear();
-            awoken.Clear();
             started.Clear();
             time = 0f;
             Time.timeScale = 1f;

@@ -60,10 +60,6 @@ namespace UnityEngine
                     copy.components.Add(clone);
                 }
             }
-            foreach (Transform child in original.transform)
-            {
-                Instantiate(child.gameObject, child.position, child.rotation, copy.transform);
-            }
             return copy;
         }
 
@@ -218,7 +214,6 @@ namespace UnityEngine
         }
     }
 
-    [AttributeUsage(AttributeTargets.Class)]
     public class CreateAssetMenuAttribute : Attribute
     {
         public string fileName;

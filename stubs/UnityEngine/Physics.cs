@@ -72,7 +72,6 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float mass = 1f;
         RigidbodyType2D type;
 
         public RigidbodyType2D bodyType
@@ -97,7 +96,7 @@ namespace UnityEngine
         {
             if (type == RigidbodyType2D.Dynamic)
             {
-                velocity = (Vector3)velocity + (Vector3)force * (1f / mass);
+                velocity = (Vector3)velocity + force;
             }
         }
     }

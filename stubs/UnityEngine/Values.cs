@@ -16,10 +16,7 @@ namespace UnityEngine
             this.y = y;
         }
 
-        public static Vector2 zero
-        {
-            get { return new Vector2(0f, 0f); }
-        }
+        public static readonly Vector2 zero;
 
         public static implicit operator Vector3(Vector2 v)
         {
@@ -48,10 +45,7 @@ namespace UnityEngine
             this.z = z;
         }
 
-        public static Vector3 zero
-        {
-            get { return new Vector3(0f, 0f, 0f); }
-        }
+        public static readonly Vector3 zero;
 
         public float sqrMagnitude
         {
@@ -93,25 +87,16 @@ namespace UnityEngine
     {
         public Vector3 eulerAngles;
 
-        public static Quaternion identity
-        {
-            get { return new Quaternion(); }
-        }
+        public static readonly Quaternion identity;
     }
 
     public struct Color
     {
         public string name;
 
-        public static Color gray
-        {
-            get { return new Color { name = "gray" }; }
-        }
+        public static readonly Color gray = new Color { name = "gray" };
 
-        public static Color white
-        {
-            get { return new Color { name = "white" }; }
-        }
+        public static readonly Color white = new Color { name = "white" };
 
         public override string ToString()
         {
