@@ -55,9 +55,9 @@ public class LevelManager : MonoBehaviour
         //设置旗子位置
         flag.transform.position = flagpos.flagPos[level];
         flag.transform.GetChild(0).gameObject.SetActive(true);
-        // This checks levelNow before it changes, so it reflects the previous level. On levels 8
-        // and up, NextCollider controls the flag collider.
-        if (levelNow < 8)
+        // Below level 8 the flag collider is on for the level being entered; from level 8 on,
+        // NextCollider controls it.
+        if (level < 8)
         {
             flag.GetComponent<BoxCollider2D>().enabled = true;
         }
