@@ -65,11 +65,11 @@ public class Player : MonoBehaviour
                 if (isCreAndDes && !isClick)
                 {
                     
-                    RaycastHit2D hitInfo = Test(pos);
+                    RaycastHit2D hitInfo = HitAt(pos);
 
                     if (hitInfo.collider==null)
                     {
-                        GameObject wall = Instantiate(ground, pos, Quaternion.identity,walls);
+                        Instantiate(ground, pos, Quaternion.identity,walls);
                         circleCount++;
                         // isClick blocks further taps for 0.2 s so that one tap cannot both place
                         // and remove a block.
@@ -106,9 +106,7 @@ public class Player : MonoBehaviour
                     
                     // The push is only allowed while something on layerMask is within about half a
                     // unit of the ball.
-                    bool isBlock = Test();
-                   
-                    if(isBlock||isAddForce)
+                    if(NothingInReach()||isAddForce)
                     {
                         return;
                     }
@@ -124,8 +122,8 @@ public class Player : MonoBehaviour
         }
     }
 
-    [ContextMenu("Test()")]
-    bool Test()
+    [ContextMenu("NothingInReach()")]
+    bool NothingInReach()
     {
         // Returns true when nothing is nearby, which means the push is blocked.
         Collider2D coll = Physics2D.OverlapBox(transform.position, new Vector2(1.05f,1.05f), transform.localEulerAngles.z, layerMask);
@@ -139,7 +137,7 @@ public class Player : MonoBehaviour
         }
     }
 
-    RaycastHit2D Test(Vector3 pos)
+    RaycastHit2D HitAt(Vector3 pos)
     {
 
         // A zero-direction ray only reports a collider that contains the point itself.
