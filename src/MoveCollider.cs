@@ -5,7 +5,7 @@ public class MoveCollider : MonoBehaviour
 {
     public List<Vector3> targetsPos = new List<Vector3>();
 
-    Vector3 target;
+    Vector3 direction;
     Player player;
     float oldDis = 1000f;
     [SerializeField]
@@ -22,12 +22,12 @@ public class MoveCollider : MonoBehaviour
         
         if (targetsPos != null)
         {
-            target = (targetsPos[0] - transform.position).normalized;
+            direction = (targetsPos[0] - transform.position).normalized;
             count = 0;
         }
         else
         {
-            target = Vector3.zero;
+            direction = Vector3.zero;
             count = -1;
         }
     }
@@ -38,17 +38,17 @@ public class MoveCollider : MonoBehaviour
         {
             // Moves one world unit per second toward the current point, and stops while the player
             // is placing blocks.
-            transform.position += target * Time.deltaTime;
-            float dismeg = (transform.position - targetsPos[count]).sqrMagnitude;
+            transform.position += direction * Time.deltaTime;
+            float sqrDistance = (transform.position - targetsPos[count]).sqrMagnitude;
             // The point counts as passed once the squared distance stops shrinking, since an exact
             // hit is unlikely with the step size.
-            if (count >= 0 && dismeg >= oldDis)
+            if (count >= 0 && sqrDistance >= oldDis)
             {
                 NextTarget();
             }
             else
             {
-                oldDis = dismeg;
+                oldDis = sqrDistance;
             }
         }
     }
@@ -66,7 +66,7 @@ public class MoveCollider : MonoBehaviour
         {
             count++;
         }
-        target = (targetsPos[count] - transform.position).normalized;
+        direction = (targetsPos[count] - transform.position).normalized;
         // Resetting this to 1000 lets the first distance check after a turn register as shrinking.
         oldDis = 1000f;
     }
