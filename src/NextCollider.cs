@@ -12,10 +12,10 @@ public class NextCollider : MonoBehaviour
     void Start()
     {
         
-        SetTrue();
+        ResetChain();
         //将方法添加到委托中等待监听
         levelManager = GameManager._instance.levelManager;
-        levelManager.OnLevelChange += SetTrue;
+        levelManager.OnLevelChange += ResetChain;
     }
 
     /// <summary>
@@ -61,7 +61,7 @@ public class NextCollider : MonoBehaviour
     /// Resets the chain on level change, from level 8 on: the head becomes active and each next is
     /// hidden and disabled.
     /// </summary>
-    private void SetTrue()
+    private void ResetChain()
     {
         if(GameManager._instance.levelManager.levelNow<8)
         {
