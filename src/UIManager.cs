@@ -26,8 +26,7 @@ public class UIManager : MonoBehaviour
             StreamReader r = new StreamReader(Path());
             string jsonData = r.ReadToEnd();
             r.Close();
-            SaveDate save = new SaveDate();
-            save = JsonUtility.FromJson<SaveDate>(jsonData);
+            SaveDate save = JsonUtility.FromJson<SaveDate>(jsonData);
             score = save.score;
             Debug.Log("----------Load-------");
         }
